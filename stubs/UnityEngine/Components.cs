@@ -46,7 +46,7 @@ namespace UnityEngine
 		public void SetTrigger(string trigger)
 		{
 			state = transitions.GetValueOrDefault(trigger, state);
-			Engine.Log($"{name} trigger {trigger} -> {state}");
+			Engine.Log($"{name} trigger {trigger}" + (state == null ? "" : " -> " + state));
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);

@@ -21,7 +21,7 @@ namespace UnityEngine
 		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public Vector3 normalized => this * (1 / MathF.Sqrt(Dot(this, this)));
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
+		public override string ToString() => $"({x:0.###}, {y:0.###}, {z:0.###})";
 	}
 
 	public struct Ray
