@@ -72,7 +72,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static KeyCode down;
-		public static bool GetKeyDown(KeyCode key) => key == down;
+		public static bool GetKeyDown(KeyCode key) => key != KeyCode.None && key == down;
 	}
 
 	public static class Debug
