@@ -26,20 +26,17 @@ public class OneLevel : MonoBehaviour {
 		{
 			switch (UIButton.current.name) {
 			case "Bao Diem":
-				Animation mWater = GameObject.Find("Bao Diem").GetComponent<Animation>();
-				mWater.Play("bao_diem");
+				GameObject.Find("Bao Diem").GetComponent<Animation>().Play("bao_diem");
 				SoundEffectsHelper.Instance.MakeQuetDiemSound();
 				break;
 				
 			case "Bat lua":
-				Animation mWaterUp = GameObject.Find("Bat lua").GetComponent<Animation>();
-				mWaterUp.Play("bat_lua");
+				GameObject.Find("Bat lua").GetComponent<Animation>().Play("bat_lua");
 				SoundEffectsHelper.Instance.MakeBatLuaSound();
 				break;
 				
 			case "Phan Dau":
-				Animation mFire = GameObject.Find("Phan Dau").GetComponent<Animation>();
-				mFire.Play("phan_dau");
+				GameObject.Find("Phan Dau").GetComponent<Animation>().Play("phan_dau");
 				SoundEffectsHelper.Instance.MakePhunLuaSound();
 				break;	
 				
@@ -48,8 +45,7 @@ public class OneLevel : MonoBehaviour {
 				break;
 				
 			case "Wingame":
-				Animation mdetong1 = GameObject.Find("Wingame").GetComponent<Animation>();
-				mdetong1.Play("win");
+				GameObject.Find("Wingame").GetComponent<Animation>().Play("win");
 				isLevel_One = true ;
 				SoundEffectsHelper.Instance.MakePhongSetSound();
 				Invoke("ShowPopUpLevel",2.0f);
@@ -79,8 +75,7 @@ public class OneLevel : MonoBehaviour {
 			mLevel_One  += Time.deltaTime ;
 			if(mLevel_One > 0.5f)
 			{
-				Animation mFireplay = GameObject.Find("LuaChay").GetComponent<Animation>();
-				mFireplay.Play("lua_chay_win");
+				GameObject.Find("LuaChay").GetComponent<Animation>().Play("lua_chay_win");
 				isLevel_One = false ;
 			}
 		}
