@@ -28,30 +28,30 @@ public class Level2_Braverix : MonoBehaviour {
 		{
 		case "Chuoi Bom":
 			if(!aniPlayer2.transform.gameObject.activeSelf
-				&& !aniPlayer1.GetComponent<Animation>().IsPlaying("play_keota"))
+				&& !aniPlayer1.IsPlaying("play_keota"))
 			{
 				AudioSource.PlayClipAtPoint(bom, transform.position);
 				aniCaibom.transform.gameObject.SetActive(true);
 				aniPlayer2.transform.gameObject.SetActive(true);
-				aniPlayer2.GetComponent<Animation>().Play("caoboi_idle");
-				aniCaiTay.GetComponent<Animation>().Play("tay_caoboi");
-				aniPlayer1.GetComponent<Animation>().Play("play_hide");
+				aniPlayer2.Play("caoboi_idle");
+				aniCaiTay.Play("tay_caoboi");
+				aniPlayer1.Play("play_hide");
 				StartCoroutine(poolHideCaiBom());
 			}
 			break;
 		case "Body Yeu":
-			if(aniPlayer1.GetComponent<Animation>().IsPlaying("play_idle"))
+			if(aniPlayer1.IsPlaying("play_idle"))
 			{
 				AudioSource.PlayClipAtPoint(player_keota, transform.position);
-				aniPlayer1.GetComponent<Animation>().Play("play_keota");
+				aniPlayer1.Play("play_keota");
 				StartCoroutine(poolPlayerKeoTa());
 			}
 			break;
 		case "Body":
-			if(!aniPlayer2.GetComponent<Animation>().IsPlaying("caoboi_idle"))
+			if(!aniPlayer2.IsPlaying("caoboi_idle"))
 			{
 				AudioSource.PlayClipAtPoint(lucsi_keota, transform.position);
-				aniPlayer2.GetComponent<Animation>().Play("caoboi_nhacta");
+				aniPlayer2.Play("caoboi_nhacta");
 					checkDead = 1;
 					END_GAME_HEHE = true;
 								Invoke("ShowPopUpLevel", 3f);
@@ -90,7 +90,7 @@ public class Level2_Braverix : MonoBehaviour {
 		private IEnumerator poolPlayerKeoTa()
 		{
 			yield return new WaitForSeconds(2f);
-				aniPlayer1.GetComponent<Animation>().Play("play_idle");
+				aniPlayer1.Play("play_idle");
 		}
 		private IEnumerator poolHideCaiBom()
 		{

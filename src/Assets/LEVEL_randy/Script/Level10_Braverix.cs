@@ -86,7 +86,7 @@ public class Level10_Braverix : MonoBehaviour {
 		case "ThuocDoc":
 			if(!first_click)
 			{
-				aniLoThuoc.GetComponent<Animation>().Play("lothuoc_doxuong");
+				aniLoThuoc.Play("lothuoc_doxuong");
 
 				first_click = true ;
 				StartCoroutine(poolShowVienThuoc());
@@ -97,7 +97,7 @@ public class Level10_Braverix : MonoBehaviour {
 			if(first_click)
 			{
 				AudioSource.PlayClipAtPoint(nguoi_laythuoc, transform.position);
-				anithuocdoc.GetComponent<Animation>().Play("docduongchetnguoi");
+				anithuocdoc.Play("docduongchetnguoi");
 			    
 				StartCoroutine(poolAttack2());
 			}
@@ -105,47 +105,47 @@ public class Level10_Braverix : MonoBehaviour {
 			break;
 			
 		case "0":
-			mAniList[0].GetComponent<Animation>().Play("0_move");
+			mAniList[0].Play("0_move");
 			StartCoroutine(poolAttack(0));
 			count ++ ;
 			break;
 		case "1":
 			count ++ ;
-			mAniList[1].GetComponent<Animation>().Play("1_idle");
+			mAniList[1].Play("1_idle");
 			StartCoroutine(poolAttack(1));
 		    break;
 		case "2":
 			count ++ ;
-			mAniList[2].GetComponent<Animation>().Play("2_move");
+			mAniList[2].Play("2_move");
 			StartCoroutine(poolAttack(2));
 			break;
 		case "3":
 			count ++ ;
-			mAniList[3].GetComponent<Animation>().Play("3_move");
+			mAniList[3].Play("3_move");
 			StartCoroutine(poolAttack(3));
 			break;
 		case "4":
 			count ++ ;
-			mAniList[4].GetComponent<Animation>().Play("4_move");
+			mAniList[4].Play("4_move");
 			StartCoroutine(poolAttack(4));
 			break;
 		case "5":
 			count ++ ;
-			mAniList[5].GetComponent<Animation>().Play("5_move");
+			mAniList[5].Play("5_move");
 			StartCoroutine(poolAttack(5));
 			break;
 		case "6":
 			count ++ ;
-			mAniList[6].GetComponent<Animation>().Play("6_move");
+			mAniList[6].Play("6_move");
 			StartCoroutine(poolAttack(6));
 			break;
 
 		case "thangNguoi":
 			if(count == 7)
 			{
-				anithangnguoi.GetComponent<Animation>().Play("nguoi_di");
+				anithangnguoi.Play("nguoi_di");
 				checkDead = 1 ;
-				aniTay.GetComponent<Animation>().Play("channguoi_chay");
+				aniTay.Play("channguoi_chay");
 				Invoke("ShowPopUpLevel",1f);
 			}
 			break;
@@ -176,7 +176,7 @@ public class Level10_Braverix : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		mBoPhan[var].SetActive(true);
 		AudioSource.PlayClipAtPoint(chuong_keu, transform.position);
-		aniCaiMom2.GetComponent<Animation>().Play("caimomcuoi");
+		aniCaiMom2.Play("caimomcuoi");
 		AudioSource.PlayClipAtPoint(trollcuoi, transform.position);
 	}
 	

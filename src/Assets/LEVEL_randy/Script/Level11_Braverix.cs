@@ -23,11 +23,11 @@ public class Level11_Braverix : MonoBehaviour {
 	{
 		switch (UIButton.current.name) {
 		case "Cotco":
-			aniCotCo.GetComponent<Animation>().Play("cotco_rung");
+			aniCotCo.Play("cotco_rung");
 			AudioSource.PlayClipAtPoint(cotco, transform.position);
 			break;
 		case "bg2":
-			aniBg.GetComponent<Animation>().Play("bg");
+			aniBg.Play("bg");
 			AudioSource.PlayClipAtPoint(khangia, transform.position);
 			break;
 		default:

@@ -59,30 +59,30 @@ public class Level12_Braverix : MonoBehaviour {
 		{
 			switch (UIButton.current.name) {
 			case "Ca1":
-				listAniCa[0].GetComponent<Animation>().Play("ca1_jump");
+				listAniCa[0].Play("ca1_jump");
 				StartCoroutine(poolWaitingCaJump(1));
 				break;
 			case "Ca2":
-				listAniCa[1].GetComponent<Animation>().Play("ca2_jump");
+				listAniCa[1].Play("ca2_jump");
 				StartCoroutine(poolWaitingCaJump(2));
 				break;
 			case "Ca3":
-				listAniCa[2].GetComponent<Animation>().Play("ca3_jump");
+				listAniCa[2].Play("ca3_jump");
 				StartCoroutine(poolWaitingCaJump(3));
 				break;
 			case "Thuyen2":
 				AudioSource.PlayClipAtPoint(thuyendam1, transform.position);
-				listAniThuyen[0].GetComponent<Animation>().Play("thuyen2_chim");
+				listAniThuyen[0].Play("thuyen2_chim");
 				countpro ++ ;
 				break;
 			case "Thuyen3":
 				AudioSource.PlayClipAtPoint(thuyendam1, transform.position);
-				listAniThuyen[1].GetComponent<Animation>().Play("thuyen3_chim");
+				listAniThuyen[1].Play("thuyen3_chim");
 				countpro ++ ;
 				break;
 			case "Thuyen4":
 				AudioSource.PlayClipAtPoint(thuyendam1, transform.position);
-				listAniThuyen[2].GetComponent<Animation>().Play("thuyen4_chim");
+				listAniThuyen[2].Play("thuyen4_chim");
 				countpro ++ ;
 				break;
 			case "Thuyen1":
@@ -127,7 +127,7 @@ public class Level12_Braverix : MonoBehaviour {
 			}
 
 		yield return new WaitForSeconds(1.2f);
-		listAniCa[var-1].GetComponent<Animation>().Play("ca"+var+"_animation");
+		listAniCa[var-1].Play("ca"+var+"_animation");
 	}
 	
 
