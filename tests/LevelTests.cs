@@ -1,4 +1,4 @@
-// The jobs of ../shared/JOBS.md, played through example/'s scenes and the game's own scripts.
+// Each level played through example/'s scenes and the game's own scripts: the way to win, the ways to lose, Escape.
 using System;
 using System.IO;
 using UnityEngine;
